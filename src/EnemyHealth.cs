@@ -153,6 +153,10 @@ public class EnemyHealth : MonoBehaviour
 
             enemyAudio.Play();
 
+            GenerateLoot();
+            if (lootDrop)
+                DropLootBox();
+            ScoreManager.score += scoreValue;
 
             // The 1.5 s delay lets the death animation and clip play before the object returns to
             // the pool.

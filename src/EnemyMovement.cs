@@ -52,6 +52,12 @@ public class EnemyMovement : MonoBehaviour {
         }
     }
 
+    // EnemyAI sends its waypoint or the player here.
+    void SetTarget(Transform _target)
+    {
+        target = _target;
+    }
+
     public void FindNewTarget()
     {
         AddAllBuildings();
