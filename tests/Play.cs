@@ -46,6 +46,25 @@ public abstract class Play
 		return GameObject.Find(_name).GetComponent<T>();
 	}
 
+	// Runs frames until the condition holds, for at most the seconds given.
+	protected static void WaitUntil(Func<bool> _condition, float _seconds)
+	{
+		for (int frame = 0; frame < _seconds * 50 && !_condition(); frame++)
+			Engine.Frame();
+		Assert.True(_condition());
+	}
+
+	// The stick pushed toward a point until the player stands on it.
+	protected static void WalkTo(Vector3 _point)
+	{
+		Transform player = GameObject.Find("Player").transform;
+		Vector3 way = _point - player.position;
+		way.y = 0f;
+		Do("axis Horizontal " + way.x / way.magnitude, "axis Vertical " + way.z / way.magnitude);
+		WaitUntil(() => Vector3.Distance(player.position, _point) < 0.2f, way.magnitude / 5f);
+		Do("axis Horizontal 0", "axis Vertical 0");
+	}
+
 	protected static string Text(string _name)
 	{
 		return Find<Text>(_name).text;
