@@ -243,4 +243,87 @@ public class JobTests : Play
 		Do("click GameManager StartDay", "click GameManager StartNight");
 		Assert.Equal(150f, joystick.anchoredPosition.x);
 	}
+
+	[Fact]
+	public void CoinsBuyRepairsBombsAndMedikits()
+	{
+		DBManager.IncreaseFunds("coins", 90);
+		Do("click GameManager StartNight");
+		Find<BaseHealth>("Farm").TakeDamage(40);
+		Do("click IAPManager PurchaseProduct repair_farm", "click IAPManager PurchaseProduct bomb");
+
+		Assert.Equal("100%", Text("FarmStatus"));
+		Assert.Equal(1, DBManager.GetPlayerData("bombs").AsInt);
+		Assert.Equal(15, DBManager.GetFunds("coins"));
+		DBManager.IncreaseFunds("coins", 25);
+		Do("click IAPManager PurchaseProduct health");
+		Assert.Equal(1, DBManager.GetPlayerData("medikits").AsInt);
+		Assert.Equal(0, DBManager.GetFunds("coins"));
+	}
+
+	[Fact]
+	public void ASelectedGunIsPutOnTheShotAndComesBackAtTheNextStart()
+	{
+		DBManager.IncreaseFunds("coins", 100);
+		Do("click IAPManager PurchaseProduct buechse", "click IAPManager SelectItem buechse", "click IAPManager SelectItem cape_none");
+
+		Assert.Equal(30, Find<PlayerShooting>("Gun").damagePerShot);
+		Assert.Equal(1f, Find<PlayerShooting>("Gun").timeBetweenBullets);
+		Program.Start();
+		Assert.True(GameObject.Find("buechse").activeSelf);
+		Assert.Equal(30, Find<PlayerShooting>("Gun").damagePerShot);
+		Assert.Equal("cape_none", DBManager.GetAllSelected()["Special"][0]);
+	}
+
+	[Fact]
+	public void AdsAreCachedShownAndTheUnityVideoPaysCoins()
+	{
+		GameManager game = Find<GameManager>("GameManager");
+		Do("click GameManager CheckForFreeCoinAds");
+		Assert.True(game.videoBadge.activeSelf && game.interBadge.activeSelf && game.unityVidBadge.activeSelf);
+
+		string shown = Output("click GameManager RewardedVideo", "click GameManager RewardedInterstitial", "click GameManager CheckForFreeCoinAds");
+		Assert.Contains("rewarded video at IAP Store", shown);
+		Assert.Contains("interstitial at IAP Store", shown);
+		Assert.Equal(0, DBManager.GetFunds("coins"));
+		Assert.False(game.videoBadge.activeSelf || game.interBadge.activeSelf);
+		Assert.Contains("Unity Ads", Output("click GameManager RewardedVideo"));
+		Assert.Equal(100, DBManager.GetFunds("coins"));
+		Assert.Contains("more apps page at Main Menu", Output("click GameManager MoreApps"));
+		Assert.Contains("more apps page at Home Screen", Output("click GameManager moreApps"));
+		Assert.Contains("Unity Ads", Output("click GameManager UnityVideo"));
+		Do("click GameManager StartNight", "click GameManager CheckForFreeCoinAds");
+		Assert.True(game.videoBadge.activeSelf && game.interBadge.activeSelf);
+	}
+
+	[Fact]
+	public void AMedikitHealsToFullAndTheDebugButtonsResetAndLevelUp()
+	{
+		DBManager.SetPlayerData("medikits", new SimpleJSON.JSONData(2));
+		Health.TakeDamage(3);
+		Do("click Player getHeal 5", "click Player ChangeMediKitAmt -1");
+
+		Assert.Equal(4, Health.currentHealth);
+		Assert.Equal(1, DBManager.GetPlayerData("medikits").AsInt);
+		Do("click Debug Reset");
+		Assert.Equal(0, DBManager.GetPlayerData("medikits").AsInt);
+		Assert.True(DBManager.isPurchased("farmer"));
+		Do("click Debug LevelUp", "click Debug LevelUp");
+		Assert.Equal(2, DBManager.GetPlayerData("level").AsInt);
+		Assert.False(ShopManager.GetIAPItem("wizard").locked);
+		Assert.True(ShopManager.GetIAPItem("yeti").locked);
+	}
+
+	[Fact]
+	public void ASecondStartBeginsOnTheSavedDay()
+	{
+		Do("click GameManager StartNight", "down Fire1");
+		WaitUntil(() => GameObject.Find("DayCanvas"), 60f);
+		Do("up Fire1");
+		Program.Start();
+
+		Assert.Equal("2", Text("DayCounter"));
+		Assert.Equal(2, Find<EnemyManager>("WaveManager").currentDay);
+		Assert.Contains("data_day\t2", System.IO.File.ReadAllText("playerprefs.txt"));
+	}
 }

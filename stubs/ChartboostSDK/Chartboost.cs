@@ -1,5 +1,5 @@
 // Stand-in for the Chartboost ad SDK: keeps a cache per ad kind and location; showing an ad logs it
-// and uses it up. No ad is fetched or shown.
+// and uses it up. Nothing is fetched or drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -28,12 +28,11 @@ namespace ChartboostSDK
 	{
 		static HashSet<string> cached = new HashSet<string>();
 
+		// One not cached is shown all the same, as the SDK loads it first.
 		static void Show(string _kind, CBLocation _location)
 		{
-			if (cached.Remove(_kind + " at " + _location))
-				Debug.Log("Chartboost shows the " + _kind + " at " + _location);
-			else
-				Debug.Log("Chartboost has no " + _kind + " cached at " + _location);
+			cached.Remove(_kind + " at " + _location);
+			Debug.Log("Chartboost shows the " + _kind + " at " + _location);
 		}
 
 		public static void cacheInterstitial(CBLocation _location)
