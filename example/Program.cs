@@ -14,7 +14,16 @@ public static class Program
 		Start();
 		string line;
 		while ((line = Console.ReadLine()) != null)
-			Command(line);
+		{
+			try
+			{
+				Command(line);
+			}
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+			{
+				Console.WriteLine("cannot read the command: " + line);
+			}
+		}
 	}
 
 	// Scene 0 loads scene 1 in its first frame; the next frame starts scene 1's scripts.

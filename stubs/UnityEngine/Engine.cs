@@ -129,9 +129,9 @@ namespace UnityEngine
 			{
 				method.Invoke(_component, method.GetParameters().Length == 0 ? null : new object[] { _argument });
 			}
-			catch (TargetInvocationException e)
+			catch (Exception e)
 			{
-				Debug.Log(e.InnerException);
+				Debug.Log(e is TargetInvocationException ? e.InnerException : e);
 			}
 		}
 
