@@ -110,11 +110,6 @@ namespace UnityEngine
 		{
 			return new Vector3(_a.x / _f, _a.y / _f, _a.z / _f);
 		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
-		}
 	}
 
 	public struct Quaternion
@@ -203,11 +198,6 @@ namespace UnityEngine
 		{
 			_t = Math.Clamp(_t, 0f, 1f);
 			return new Color(_from.r + (_to.r - _from.r) * _t, _from.g + (_to.g - _from.g) * _t, _from.b + (_to.b - _from.b) * _t, _from.a + (_to.a - _from.a) * _t);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 		}
 	}
 
