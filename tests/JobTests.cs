@@ -13,14 +13,6 @@ public class JobTests : Play
 		get { return Find<PlayerHealth>("Player"); }
 	}
 
-	static List<EnemyHealth> Zombies()
-	{
-		List<EnemyHealth> zombies = new List<EnemyHealth>();
-		foreach (Transform zombie in PoolManager.Pools["Enemy"])
-			zombies.Add(zombie.GetComponent<EnemyHealth>());
-		return zombies;
-	}
-
 	[Fact]
 	public void StartShowsTheSavedDayAndStarsAndPutsTheGearBackOn()
 	{

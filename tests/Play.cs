@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using PathologicalGames;
 using UnityEngine;
 using UnityEngine.UI;
 using UnitySampleAssets.CrossPlatformInput;
@@ -39,6 +41,15 @@ public abstract class Play
 			Console.SetOut(console);
 		}
 		return output.ToString();
+	}
+
+	// The zombies out now, in the order they were spawned.
+	protected static List<EnemyHealth> Zombies()
+	{
+		List<EnemyHealth> zombies = new List<EnemyHealth>();
+		foreach (Transform zombie in PoolManager.Pools["Enemy"])
+			zombies.Add(zombie.GetComponent<EnemyHealth>());
+		return zombies;
 	}
 
 	protected static T Find<T>(string _name) where T : Component

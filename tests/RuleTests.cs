@@ -29,10 +29,7 @@ public class RuleTests : Play
 	static EnemyHealth Spawned(int _type, int _spawnPoint)
 	{
 		Waves.SpawnUnit(_type, _spawnPoint);
-		EnemyHealth spawned = null;
-		foreach (Transform zombie in PoolManager.Pools["Enemy"])
-			spawned = zombie.GetComponent<EnemyHealth>();
-		return spawned;
+		return Zombies()[Zombies().Count - 1];
 	}
 
 	[Fact]
