@@ -9,6 +9,12 @@ using UnitySampleAssets.CrossPlatformInput;
 
 public static class Program
 {
+	// The calls that scene 1's buttons make: a typed click reaches only these.
+	static readonly string[] buttons = { "GameManager StartNight", "GameManager RewardedVideo", "GameManager UnityVideo",
+		"GameManager RewardedInterstitial", "GameManager MoreApps", "GameManager moreApps", "GameManager CheckForFreeCoinAds",
+		"IAPManager PurchaseProduct", "IAPManager SelectItem", "Player getHeal", "Player ChangeMediKitAmt", "Player Respawn",
+		"Debug Reset", "Debug LevelUp" };
+
 	public static void Main()
 	{
 		Start();
@@ -59,7 +65,9 @@ public static class Program
 				break;
 			case "click":
 				GameObject target = GameObject.Find(words[1]);
-				if (target == null)
+				if (Array.IndexOf(buttons, words[1] + " " + words[2]) < 0)
+					Console.WriteLine("no such button: " + words[1] + " " + words[2]);
+				else if (target == null)
 					Console.WriteLine("no active object named " + words[1]);
 				else if (words.Length < 4)
 					target.SendMessage(words[2]);

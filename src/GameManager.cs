@@ -582,6 +582,7 @@ public class GameManager : MonoBehaviour
     {
         dayCounterText.text = DBManager.GetPlayerData("day").AsInt.ToString();
         starCounterText.text = DBManager.GetPlayerData("stars").AsInt.ToString();
+        bombCounterText.text = DBManager.GetPlayerData("bombs").AsInt.ToString();
     }
 
     #region ADVERTISEMENT SDK'S

@@ -23,7 +23,7 @@ public class PlayerInventory : MonoBehaviour
 
 	public void ChangeMediKitAmt (int _amt)
 	{
-		// Medkits are stored in player data, separate from amtMediKits, which drives the button.
+		// Medkits are stored in player data; amtMediKits follows them and drives the button.
 		int mediKitsTemp = DBManager.GetPlayerData("medikits").AsInt;
 		DBManager.SetPlayerData("medikits", new JSONData(mediKitsTemp + _amt));
 	}
@@ -31,6 +31,7 @@ public class PlayerInventory : MonoBehaviour
 	void HandleHealthButton()
 	{
 		// Checked every frame so the button tracks the count.
+		amtMediKits = DBManager.GetPlayerData("medikits").AsInt;
 		if(amtMediKits < 1)
 		{
 			mediKitsButton.SetActive(false);

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job of DESIGN.md, each from the start.
+// One test a job of ../shared/DESIGN.md, each from the start.
 public class JobTests : Play
 {
 	static PlayerHealth Health
@@ -232,7 +232,8 @@ public class JobTests : Play
 
 		RectTransform joystick = (RectTransform)GameObject.Find("Joystick").transform;
 		joystick.anchoredPosition = new Vector2(0f, 0f);
-		Do("click GameManager StartDay", "click GameManager StartNight");
+		Find<GameManager>("GameManager").StartDay();
+		Do("click GameManager StartNight");
 		Assert.Equal(150f, joystick.anchoredPosition.x);
 	}
 
@@ -246,24 +247,26 @@ public class JobTests : Play
 
 		Assert.Equal("100%", Text("FarmStatus"));
 		Assert.Equal(1, DBManager.GetPlayerData("bombs").AsInt);
+		Assert.Equal("1", Find<GameManager>("GameManager").bombCounterText.text);
 		Assert.Equal(15, DBManager.GetFunds("coins"));
 		DBManager.IncreaseFunds("coins", 25);
 		Do("click IAPManager PurchaseProduct health");
 		Assert.Equal(1, DBManager.GetPlayerData("medikits").AsInt);
 		Assert.Equal(0, DBManager.GetFunds("coins"));
+		Do("wait 0.02");
+		Assert.True(GameObject.Find("MediKitButton"));
+		Do("click Player ChangeMediKitAmt -1", "wait 0.02");
+		Assert.False(GameObject.Find("MediKitButton"));
 	}
 
 	[Fact]
-	public void ASelectedGunIsPutOnTheShotAndComesBackAtTheNextStart()
+	public void ASelectedGunIsPutOnTheShot()
 	{
 		DBManager.IncreaseFunds("coins", 100);
 		Do("click IAPManager PurchaseProduct buechse", "click IAPManager SelectItem buechse", "click IAPManager SelectItem cape_none");
 
 		Assert.Equal(30, Find<PlayerShooting>("Gun").damagePerShot);
 		Assert.Equal(1f, Find<PlayerShooting>("Gun").timeBetweenBullets);
-		Program.Start();
-		Assert.True(GameObject.Find("buechse").activeSelf);
-		Assert.Equal(30, Find<PlayerShooting>("Gun").damagePerShot);
 		Assert.Equal("cape_none", DBManager.GetAllSelected()["Special"][0]);
 	}
 

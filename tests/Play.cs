@@ -29,12 +29,17 @@ public abstract class Play
 	// What the program prints while the commands run.
 	protected static string Output(params string[] _commands)
 	{
+		return Output(() => Do(_commands));
+	}
+
+	protected static string Output(Action _run)
+	{
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);
 		try
 		{
-			Do(_commands);
+			_run();
 		}
 		finally
 		{

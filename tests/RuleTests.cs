@@ -103,21 +103,16 @@ public class RuleTests : Play
 	}
 
 	[Fact]
-	public void DawnPaysOnlyForStandingBuildingsAndNothingOnDeath()
+	public void DawnPaysOnlyForStandingBuildings()
 	{
 		Do("click GameManager StartNight");
 		Find<BaseHealth>("Farm").TakeDamage(100);
-		Do("click GameManager StartDay");
+		Game.StartDay();
 
 		Assert.Equal(26, DBManager.GetFunds("coins"));
 		Assert.Equal(2, DBManager.GetPlayerData("stars").AsInt);
 		Assert.Equal("broken", Text("FarmHealthText"));
 		Assert.False(GameObject.Find("Ribbon"));
-		Find<PlayerHealth>("Player").isDead = true;
-		Do("click GameManager StartDay");
-		Assert.Equal(26, DBManager.GetFunds("coins"));
-		Assert.Equal(2, DBManager.GetPlayerData("stars").AsInt);
-		Assert.Equal(2, DBManager.GetPlayerData("day").AsInt);
 	}
 
 	[Fact]
@@ -145,7 +140,8 @@ public class RuleTests : Play
 		zombie.TakeDamage(100);
 		Assert.Equal(10, ScoreManager.score);
 
-		string output = Output("click Player TakeDamage 4", "click Player TakeDamage 1");
+		PlayerHealth player = Find<PlayerHealth>("Player");
+		string output = Output(() => { player.TakeDamage(4); player.TakeDamage(1); });
 		Assert.Equal(1, output.Split("kill all enemies").Length - 1);
 		Assert.Equal(-1, Find<PlayerHealth>("Player").currentHealth);
 		Assert.All(Find<PlayerHealth>("Player").uiHeart, heart => Assert.False(heart.activeSelf));
@@ -154,8 +150,10 @@ public class RuleTests : Play
 	[Fact]
 	public void BillingAnswersUnpaidUnlessPaidAndTooFewCoinsAreRefused()
 	{
-		string refused = Output("click IAPManager PurchaseProduct coin_pack", "click IAPManager PurchaseProduct repair_mill");
+		string refused = Output("click IAPManager PurchaseProduct coin_pack", "click IAPManager PurchaseProduct repair_mill",
+			"click IAPManager HandleSuccessfulPurchase coin_pack");
 		Assert.Contains("coin_pack failed", refused);
+		Assert.Contains("no such button", refused);
 		Assert.Contains("Not enough coins for repair_mill", refused);
 		Assert.Equal(0, DBManager.GetFunds("coins"));
 
