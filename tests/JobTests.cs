@@ -232,7 +232,7 @@ public class JobTests : Play
 
 		RectTransform joystick = (RectTransform)GameObject.Find("Joystick").transform;
 		joystick.anchoredPosition = new Vector2(0f, 0f);
-		Find<GameManager>("GameManager").StartDay();
+		Game.StartDay();
 		Do("click GameManager StartNight");
 		Assert.Equal(150f, joystick.anchoredPosition.x);
 	}
@@ -247,7 +247,7 @@ public class JobTests : Play
 
 		Assert.Equal("100%", Text("FarmStatus"));
 		Assert.Equal(1, DBManager.GetPlayerData("bombs").AsInt);
-		Assert.Equal("1", Find<GameManager>("GameManager").bombCounterText.text);
+		Assert.Equal("1", Game.bombCounterText.text);
 		Assert.Equal(15, DBManager.GetFunds("coins"));
 		DBManager.IncreaseFunds("coins", 25);
 		Do("click IAPManager PurchaseProduct health");
@@ -273,22 +273,21 @@ public class JobTests : Play
 	[Fact]
 	public void AdsAreCachedShownAndTheUnityVideoPaysCoins()
 	{
-		GameManager game = Find<GameManager>("GameManager");
 		Do("click GameManager CheckForFreeCoinAds");
-		Assert.True(game.videoBadge.activeSelf && game.interBadge.activeSelf && game.unityVidBadge.activeSelf);
+		Assert.True(Game.videoBadge.activeSelf && Game.interBadge.activeSelf && Game.unityVidBadge.activeSelf);
 
 		string shown = Output("click GameManager RewardedVideo", "click GameManager RewardedInterstitial", "click GameManager CheckForFreeCoinAds");
 		Assert.Contains("rewarded video at IAP Store", shown);
 		Assert.Contains("interstitial at IAP Store", shown);
 		Assert.Equal(0, DBManager.GetFunds("coins"));
-		Assert.False(game.videoBadge.activeSelf || game.interBadge.activeSelf);
+		Assert.False(Game.videoBadge.activeSelf || Game.interBadge.activeSelf);
 		Assert.Contains("Unity Ads", Output("click GameManager RewardedVideo"));
 		Assert.Equal(100, DBManager.GetFunds("coins"));
 		Assert.Contains("more apps page at Main Menu", Output("click GameManager MoreApps"));
 		Assert.Contains("more apps page at Home Screen", Output("click GameManager moreApps"));
 		Assert.Contains("Unity Ads", Output("click GameManager UnityVideo"));
 		Do("click GameManager StartNight", "click GameManager CheckForFreeCoinAds");
-		Assert.True(game.videoBadge.activeSelf && game.interBadge.activeSelf);
+		Assert.True(Game.videoBadge.activeSelf && Game.interBadge.activeSelf);
 	}
 
 	[Fact]

@@ -57,6 +57,11 @@ public abstract class Play
 		return zombies;
 	}
 
+	protected static GameManager Game
+	{
+		get { return Find<GameManager>("GameManager"); }
+	}
+
 	protected static T Find<T>(string _name) where T : Component
 	{
 		return GameObject.Find(_name).GetComponent<T>();

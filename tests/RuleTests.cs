@@ -13,11 +13,6 @@ public class RuleTests : Play
 		get { return Find<EnemyManager>("WaveManager"); }
 	}
 
-	static GameManager Game
-	{
-		get { return Find<GameManager>("GameManager"); }
-	}
-
 	static int Count(string _name)
 	{
 		int count = 0;

@@ -44,7 +44,7 @@ namespace SIS
 				if (item.locked && DBManager.GetPlayerData(item.requirementKey).AsInt >= item.requirementValue)
 				{
 					item.locked = false;
-					Debug.Log("Shop: " + item.id + " unlocked");
+					ShowMessage(item.id + " unlocked");
 				}
 			}
 		}

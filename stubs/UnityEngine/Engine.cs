@@ -80,12 +80,10 @@ namespace UnityEngine
 			scenes[level]();
 			building = false;
 			foreach (GameObject gameObject in objects.ToArray())
-			{
-				if (gameObject.activeInHierarchy)
-					gameObject.components.ForEach(Wake);
-			}
+				gameObject.components.ForEach(Wake);
 		}
 
+		// Only on an active object.
 		internal static void Wake(Component _component)
 		{
 			if (!_component.gameObject.activeInHierarchy)

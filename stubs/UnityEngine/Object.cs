@@ -36,7 +36,7 @@ namespace UnityEngine
 			}
 			foreach (object made in copies.Values)
 			{
-				if (made is GameObject && ((GameObject)made).activeInHierarchy)
+				if (made is GameObject)
 					((GameObject)made).components.ForEach(Engine.Wake);
 			}
 			return (Object)copies[_original];
@@ -116,7 +116,7 @@ namespace UnityEngine
 		{
 			T component = new T();
 			Attach(component);
-			if (!Engine.building && activeInHierarchy)
+			if (!Engine.building)
 				Engine.Wake(component);
 			return component;
 		}

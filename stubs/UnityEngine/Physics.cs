@@ -83,9 +83,11 @@ namespace UnityEngine
 			List<Collider> colliders = new List<Collider>();
 			foreach (GameObject gameObject in Engine.objects)
 			{
+				if (!gameObject.activeInHierarchy)
+					continue;
 				foreach (Component component in gameObject.components)
 				{
-					if (component is Collider && gameObject.activeInHierarchy)
+					if (component is Collider)
 						colliders.Add((Collider)component);
 				}
 			}
