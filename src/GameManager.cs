@@ -376,7 +376,7 @@ public class GameManager : MonoBehaviour
             AnnounceNewEquip();
             PlayerPrefs.SetInt("showStars15", 1);
         }
-        else if (_stars >= 20 && _stars <= 25 && PlayerPrefs.GetInt("showStars20") == 0)
+        else if (_stars >= 20 && _stars <= 24 && PlayerPrefs.GetInt("showStars20") == 0)
         {
             AnnounceNewEquip();
             PlayerPrefs.SetInt("showStars20", 1);

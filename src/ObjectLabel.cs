@@ -32,7 +32,7 @@ public class ObjectLabel : MonoBehaviour
 	public void DrawIndicator()
 	{
 		// Viewport coordinates run 0 to 1 on screen, so anything outside that box is off-screen.
-		v3Pos = Camera.main.WorldToViewportPoint(target.position);
+		v3Pos = cam.WorldToViewportPoint(target.position);
 
 		if(v3Pos.x >= 0.0f && v3Pos.x <= 1.0f &&
 		   v3Pos.y >= 0.0f && v3Pos.y <= 1.0f)

@@ -100,6 +100,8 @@ public class PlayerHealth : MonoBehaviour
 	public void Respawn ()
 	{
 		isDead = false;
+		currentHealth = startingHealth;
+		SetHearts(currentHealth);
 		playerMovement.enabled = true;
 		playerShooting.enabled = true;
 		gameOverscreen.SetActive(false);

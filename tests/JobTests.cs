@@ -205,11 +205,17 @@ public class JobTests : Play
 		WaitUntil(() => GameObject.Find("DayCanvas"), 2f);
 		Assert.Equal("dead", Text("FarmHealthText"));
 		Assert.Equal(1, DBManager.GetPlayerData("day").AsInt);
-		Do("click Player Respawn");
-		Assert.False(health.isDead);
-		Assert.False(GameObject.Find("GameOverPanel"));
 		WaitUntil(() => Health != health, 6f);
 		Assert.Equal(4, Health.currentHealth);
+
+		health = Health;
+		health.TakeDamage(4);
+		Do("click Player Respawn", "wait 6");
+		Assert.False(health.isDead);
+		Assert.False(GameObject.Find("GameOverPanel"));
+		Assert.Equal(4, health.currentHealth);
+		Assert.True(health.uiHeart[3].activeSelf);
+		Assert.Same(health, Health);
 	}
 
 	[Fact]
