@@ -78,14 +78,10 @@ public class EnemyHealth : MonoBehaviour
     /// </summary>
     int CalculateHealth()
     {
-        float temp_newHealth = startingHealth;
-        float temp_day = enemyManager.currentDay;
+        int newHealth = 10 + 10 * enemyManager.currentDay;
+        Debug.Log("spawned with " + newHealth + " hp");
 
-        float temp_calculation = 10 + (10f * (temp_day) );
-        int temp_newHealthRounded = (int)temp_calculation;
-        Debug.Log("spawned with " + temp_newHealthRounded + " hp");
-
-        return temp_newHealthRounded;
+        return newHealth;
     }
         void Update()
         {
@@ -122,7 +118,7 @@ public class EnemyHealth : MonoBehaviour
 
 		void DropLootBox()
 		{
-		Transform gimmeLoot = PoolManager.Pools ["Loot"].Spawn (enemy_LootBox.transform, transform.position, transform.rotation);
+		PoolManager.Pools ["Loot"].Spawn (enemy_LootBox.transform, transform.position, transform.rotation);
 		}
 
         void Death()

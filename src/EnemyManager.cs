@@ -141,7 +141,7 @@ public class EnemyManager : MonoBehaviour {
                     goEnemy = enemy_zombieF.transform;
                     break;
             }
-            Transform enemy = PoolManager.Pools["Enemy"].Spawn(goEnemy.transform, spawnPoints[_spawnPointID].position, spawnPoints[_spawnPointID].rotation);
+            Transform enemy = PoolManager.Pools["Enemy"].Spawn(goEnemy, spawnPoints[_spawnPointID].position, spawnPoints[_spawnPointID].rotation);
            
             
             // The enemy is registered with the player's targeting; EnemyHealth.Death removes it

@@ -9,7 +9,7 @@ public class ForceControllerPos : MonoBehaviour
 	{
 		rect = this.gameObject.GetComponent<RectTransform>();
 		// Captured once in Awake so every later enable snaps back to the layout position.
-		savedRect = this.GetComponent<RectTransform>().anchoredPosition;
+		savedRect = rect.anchoredPosition;
 	}
 
 	void OnEnable ()

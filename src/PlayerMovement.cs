@@ -73,8 +73,6 @@ public class PlayerMovement : MonoBehaviour {
 	public void TNT()
 	{
 
-		Vector3 direction = transform.TransformDirection( Vector3.forward );
-		Transform instantiatedProjectile = 
 		PoolManager.Pools["explosive"].Spawn (bombPrefab.transform, transform.position, transform.rotation);
 		// Each throw spawns from the pool at the player and costs one bomb.
 		strength = 0f;
@@ -88,7 +86,7 @@ public class PlayerMovement : MonoBehaviour {
 			return;
 		}
 		
-		Vector3 targetPostition = (autoAim).selectedTarget.position - transform.position;
+		Vector3 targetPostition = autoAim.selectedTarget.position - transform.position;
 		// Flattens the aim so the player only turns around the vertical axis.
 		targetPostition.y = 0f;
 		Quaternion newRotation = Quaternion.LookRotation(targetPostition);

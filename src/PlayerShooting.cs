@@ -219,7 +219,7 @@ public class PlayerShooting : MonoBehaviour
 
 		if (selectedTarget != null) //remove the target if it's not in range anymore
 		{
-			Vector3 diff = selectedTarget.transform.position - transform.position;
+			Vector3 diff = selectedTarget.position - transform.position;
 			float distSq = diff.sqrMagnitude;
 
 			// Squared distances avoid a square root. With autoAimDistance 10 the limit is 100.
@@ -242,7 +242,7 @@ public class PlayerShooting : MonoBehaviour
 		{
 			SortTargetsByDistance();
 
-			Vector3 diff = targets[0].transform.position - transform.position;
+			Vector3 diff = targets[0].position - transform.position;
 			float distSq = diff.sqrMagnitude;
 
 			// The nearest enemy is taken only if strictly inside autoAimDistance. Otherwise the

@@ -42,11 +42,6 @@ namespace UnityEngine
 			get { return rotation * Vector3.forward; }
 		}
 
-		public Vector3 TransformDirection(Vector3 _direction)
-		{
-			return rotation * _direction;
-		}
-
 		public Vector3 TransformPoint(Vector3 _point)
 		{
 			return position + rotation * _point;
