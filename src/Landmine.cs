@@ -37,9 +37,9 @@ public class Landmine : MonoBehaviour
 		
 		// Gathers everything within radius of the mine; only Enemy-tagged hits are damaged.
 		Collider[] hitColliders = Physics.OverlapSphere(pos, radius);
-		Transform endGamePanelAnimGO = PoolManager.Pools["explosive"].Spawn(earthParticle.transform, transform.position, transform.rotation);
+		Transform explosionEffect = PoolManager.Pools["explosive"].Spawn(earthParticle.transform, transform.position, transform.rotation);
 		// The particle effect returns to the pool after two seconds.
-		PoolManager.Pools["explosive"].Despawn( endGamePanelAnimGO, 2);
+		PoolManager.Pools["explosive"].Despawn( explosionEffect, 2);
 
 		foreach (Collider hit in hitColliders) 
 		{

@@ -86,10 +86,10 @@ public class PlayerMovement : MonoBehaviour {
 			return;
 		}
 		
-		Vector3 targetPostition = autoAim.selectedTarget.position - transform.position;
+		Vector3 targetPosition = autoAim.selectedTarget.position - transform.position;
 		// Flattens the aim so the player only turns around the vertical axis.
-		targetPostition.y = 0f;
-		Quaternion newRotation = Quaternion.LookRotation(targetPostition);
+		targetPosition.y = 0f;
+		Quaternion newRotation = Quaternion.LookRotation(targetPosition);
 		playerRigidbody.MoveRotation(newRotation);
 	}
 

@@ -317,9 +317,9 @@ public class PlayerShooting : MonoBehaviour
 					// with a radius of 3 units.
 					Collider[] enemyList = Physics.OverlapSphere(explosionPos, 3f);
 
-					Transform n = PoolManager.Pools["explosive"].Spawn(grenadeParticle.transform, explosionPos, transform.rotation);
+					Transform explosionEffect = PoolManager.Pools["explosive"].Spawn(grenadeParticle.transform, explosionPos, transform.rotation);
 					// Returns the explosion effect to its pool after 2 seconds.
-					PoolManager.Pools["explosive"].Despawn(n, 2.0f);
+					PoolManager.Pools["explosive"].Despawn(explosionEffect, 2.0f);
 					
 					foreach (Collider c in enemyList)
 					{
