@@ -138,8 +138,8 @@ public class RuleTests : Play
 		PlayerHealth player = Find<PlayerHealth>("Player");
 		string output = Output(() => { player.TakeDamage(4); player.TakeDamage(1); });
 		Assert.Equal(1, output.Split("kill all enemies").Length - 1);
-		Assert.Equal(-1, Find<PlayerHealth>("Player").currentHealth);
-		Assert.All(Find<PlayerHealth>("Player").uiHeart, heart => Assert.False(heart.activeSelf));
+		Assert.Equal(-1, player.currentHealth);
+		Assert.All(player.uiHeart, heart => Assert.False(heart.activeSelf));
 	}
 
 	[Fact]
